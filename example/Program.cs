@@ -31,12 +31,13 @@ bool Run(string[] words)
     switch (words[0])
     {
         case "splash":
-            if (!(Number(1) > 0))
+            float frame = Number(1);
+            if (!(frame > 0))
                 return false;
             SplashScreen splash = Level.Splash();
-            for (float time = Number(1); SceneManager.GetActiveScene().name == "Splash"; time += Number(1))
+            for (float time = frame; SceneManager.GetActiveScene().name == "Splash"; time += frame)
             {
-                Engine.Frame(Number(1));
+                Engine.Frame(frame);
                 Say($"{time:0.00}s fill {splash.Logo.fillAmount:0.###} sound {splash.GetComponent<AudioSource>().isPlaying}");
             }
             Say("scene " + SceneManager.GetActiveScene().name + ", then the level again");
