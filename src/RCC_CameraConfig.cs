@@ -77,8 +77,7 @@ public class RCC_CameraConfig : MonoBehaviour {
 
         // With no qualifying renderer, bounds stay zero-sized and this returns 0, giving distance
         // and height of 0.
-        float maxExtent = Mathf.Max(new float[] { combinedBounds.extents.x, combinedBounds.extents.y, combinedBounds.extents.z });
-        return maxExtent;
+        return Mathf.Max(combinedBounds.extents.x, combinedBounds.extents.y, combinedBounds.extents.z);
 
     }
 
